@@ -137,6 +137,7 @@ public class GunSlection : MonoBehaviour {
     {
         loadingpnl.SetActive(true);
         PlayerPrefs.SetInt("FirstTimeRun", 1);
+        PlayerPrefs.SetInt("level", PlayerPrefs.GetInt("level", 1)); // a first play starts at level 1
         Application.LoadLevel("GamePlay1");
     }
 
