@@ -49,11 +49,10 @@ private int valuegaots;
 public AS_ActionCamera camScript; //get reference to the camera script
 
 /// <summary>
-/// Static, so it survives scene reloads; nextbtn increments it, so it only matches the level when
-/// play began at level 1 in this session. Starting at level 3 directly leaves it at 1 and the M16
-/// notice never shows.
+/// Static, so it survives scene reloads; nextbtn sets it to the level that it opens, so a gun notice
+/// shows when its level is reached by nextbtn, in this run or a later one.
 /// </summary>
-private static int gunInfoShow = 1; //will be incriment with level number
+private static int gunInfoShow = 1; //the level that nextbtn opened last
 public AdmobMIRETRA_Interstitial admobInter; // define admob call from game manager script  
 
 void Start () {
@@ -168,8 +167,7 @@ enemies = GameObject.FindGameObjectsWithTag("Enemy"); //check for animals
 Goat = GameObject.FindGameObjectsWithTag("Goats");
 
 
-        // Kill target is level+1, matching the help text; level 9 prints an extra space before the
-        // slash.
+        // Kill target is level+1, matching the help text.
         if (PlayerPrefs.GetInt("level")== 1)
       {
       killLabel.text = "Kills : " + DamageManager.kills + "/" + 2;
@@ -217,7 +215,7 @@ Goat = GameObject.FindGameObjectsWithTag("Goats");
 
      if (PlayerPrefs.GetInt("level") == 9)
       {
-      killLabel.text = "Kills : " + DamageManager.kills + " /" + 10;
+      killLabel.text = "Kills : " + DamageManager.kills + "/" + 10;
          //in level 9 total count of animal=10
       }
 
@@ -332,6 +330,7 @@ public void resume()
 void gameovercal()
 {
     PlayerPrefs.SetInt("guishow", 2);
+    gameover = true;
  Invoke("GameOverPanelCall",0.6f);
 
 }
@@ -415,6 +414,7 @@ Application.LoadLevel(Application.loadedLevel);
 public void mainmenu()
 {
     Application.LoadLevel("MainMenu");
+    Time.timeScale = 1;
 
 }
 
@@ -424,7 +424,7 @@ public void nextbtn()
     PlayerPrefs.SetInt("level", PlayerPrefs.GetInt("level") + 1);
     Application.LoadLevel(Application.loadedLevel);
     Time.timeScale = 1;
-    gunInfoShow++;
+    gunInfoShow = PlayerPrefs.GetInt("level");
     lvelcmpltepnl.SetActive(false);
     gameoverpnl.SetActive(false);
 } 

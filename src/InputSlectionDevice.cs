@@ -26,9 +26,9 @@ else
 	
 	// Update is called once per frame
 	void Update () {
-// This runs on every platform, so on desktop it re-enables the mobile controller whenever guishow
-// is 1 alongside the desktop one; guishow 2, set on pause and end screens, disables mobile input.
-if (PlayerPrefs.GetInt("guishow") == 1)
+// On Android and iPhone the mobile controller follows guishow: 1 enables it, 2 (set on pause and end
+// screens) disables it. On desktop it stays off.
+if (PlayerPrefs.GetInt("guishow") == 1 && (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer))
 {
     mobileInput.enabled = true;
 }
