@@ -47,8 +47,7 @@ namespace UnityEngine
         /// <summary>Runs one frame of the given length: Start once, Update, then the due Invoke calls and coroutine steps.</summary>
         public static void Frame(float seconds)
         {
-            Time.deltaTime = seconds * Time.timeScale;
-            Time.time += Time.deltaTime;
+            Time.time += seconds * Time.timeScale;
             var live = Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
             foreach (var b in live.Where(b => !b.started))
             {
@@ -157,7 +156,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float timeScale = 1, time, deltaTime;
+        public static float timeScale = 1, time;
     }
 
     public static class AudioListener
