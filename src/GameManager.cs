@@ -320,7 +320,7 @@ public void resume()
     RadarMap.SetActive(true);
     PauseBtn.SetActive(true);
     PlayerPrefs.SetInt("guishow", 1);
-    Time.timeScale = 1;
+    Time.timeScale = GameStartingBtn.activeSelf ? 0 : 1; // before the start button, play stays frozen
     camScript.enabled = true;
     Pausepnl.SetActive(false);
     AudioListener.pause = false;
@@ -415,6 +415,7 @@ public void mainmenu()
 {
     Application.LoadLevel("MainMenu");
     Time.timeScale = 1;
+    AudioListener.pause = false;
 
 }
 

@@ -170,8 +170,10 @@ public class GameTests
     [Fact]
     public void PauseAndResume()
     {
-        StartLevel(1);
-        Play("GameManager pause");
+        Play("GunSlection GamePlayScene", "GameManager pause", "GameManager resume", "wait 1.2");
+        Assert.True(Time.timeScale == 0 && !Shown("lvelcmpltepnl") && PlayerPrefs.GetInt("levelunlock2") == 0);
+
+        Play("GameManager FirstStratingGame", "GameManager pause");
         Assert.True(Shown("Pausepnl") && !Shown("PauseBtn") && !Shown("RadarMap"));
         Assert.True(Time.timeScale == 0 && AudioListener.pause && PlayerPrefs.GetInt("guishow") == 2);
 
@@ -194,12 +196,12 @@ public class GameTests
     }
 
     [Fact]
-    public void MainMenuFromPauseRunsTimeAgain()
+    public void MainMenuFromPauseRunsTimeAndSoundAgain()
     {
         StartLevel(1);
         Play("GameManager pause", "GameManager mainmenu");
         Assert.Equal(0, Application.loadedLevel);
-        Assert.Equal(1, Time.timeScale);
+        Assert.True(Time.timeScale == 1 && !AudioListener.pause);
         Play("GunSlection ShowLockPanel", "wait 0.5");
         Assert.True(Shown("HideBtnLockPnl"));
     }
