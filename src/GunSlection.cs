@@ -106,14 +106,14 @@ public class GunSlection : MonoBehaviour {
     public void GunNext()
     {
         // Clamped to 1..4; at the end it reselects the same gun so the UI refreshes.
-        if (curentgun < 4)
+        if (curentgun < totalgun)
         {
             curentgun = curentgun + 1;   
             gunlselections(curentgun);
         }
         else
         {
-            curentgun = 4;
+            curentgun = totalgun;
             gunlselections(curentgun);
         }
     }
